@@ -1,0 +1,10 @@
+using Privibex;
+using UnityEngine;
+
+/// <summary>
+/// All behaviour comes from TouchAndDrag.
+/// </summary>
+public class ClickAndDragTree : TouchAndDrag
+{
+
+}

@@ -1,0 +1,46 @@
+using UnityEngine;
+
+public class ClickAndPlayAudio : Privibex.ClickEventMobile {
+	
+	public GameObject customAudioObject;
+	public AudioClip[] audioClips;
+	
+	AudioSource ac;
+
+	void Start () {
+
+		
+		if (customAudioObject) {
+			ac = customAudioObject.GetComponent<AudioSource>();
+		}
+		
+		else {
+			//custom clip in this class
+			ac = GetComponent<AudioSource>();
+		}
+		
+	}
+
+	public override void Click (GameObject myGO) {
+		isPlaying = true;
+
+		// A random clip is picked only when playing on this object's own source.
+		if (audioClips.Length > 0 && !customAudioObject) {
+			print("A");
+			ac.clip = audioClips[Random.Range(0, audioClips.Length)];
+		}
+
+		
+		// Clicks stay blocked until the clip ends and the callback clears isPlaying.
+		StartCoroutine(AudioExtensions.PlayAudio(ac, ac.clip, delegate(){
+			isPlaying=false;
+		}));
+
+		
+	}
+	
+	void Update () {
+		base.Update();
+	}
+	
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class CloudGroupController : MonoBehaviour {
+
+	public AudioClip ac;
+	public float dir = 1f;
+	public bool isRandom = true;
+	void Start () {
+		// Starts at 1, so the first child is never set.
+		for (int i=1; i<transform.childCount; i++) {
+			Transform child = transform.GetChild(i);
+			CloudController cc = child.GetComponent<CloudController>();
+			cc.dir = dir;
+			cc.hasRandomMotion = isRandom;
+		}
+	}
+}

@@ -1,0 +1,90 @@
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// The stand-in keeps one scene for the whole process, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts from an empty scene, the scripts' statics as at launch and no saved settings;
+/// it fails if a script threw, unless the test took the errors itself.
+/// </summary>
+public abstract class Book : IDisposable
+{
+	protected const float Frame = 1 / 30f;
+
+	protected Book()
+	{
+		Player.Clear();
+		foreach (Type t in typeof(LevelLoader).Assembly.GetTypes())
+		{
+			if (t.ContainsGenericParameters) continue;
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+			t.TypeInitializer?.Invoke(null, null);
+		}
+		File.Delete("PlayerPrefs.txt");
+	}
+
+	public void Dispose()
+	{
+		Assert.Empty(Player.Errors);
+	}
+
+	protected static Camera MainCamera()
+	{
+		return new GameObject("Main Camera").AddComponent<Camera>();
+	}
+
+	/// <summary>An object with a box collider.</summary>
+	protected static GameObject Box(string name, float x, float y, float z = 10)
+	{
+		var g = new GameObject(name);
+		g.transform.position = new Vector3(x, y, z);
+		g.AddComponent<Collider>();
+		return g;
+	}
+
+	protected static AudioSource Sound(GameObject g, string clip, float length = 1)
+	{
+		var source = g.AddComponent<AudioSource>();
+		source.clip = Player.MakeAudioClip(clip, length);
+		return source;
+	}
+
+	protected static Animation Animated(GameObject g, string clip, float length = 1)
+	{
+		var animation = g.AddComponent<Animation>();
+		animation.clip = Player.MakeAnimationClip(clip, length);
+		return animation;
+	}
+
+	protected static void Run(float seconds)
+	{
+		for (int i = (int)Math.Round(seconds / Frame); i > 0; i--) Player.Frame(Frame);
+	}
+
+	/// <summary>Where the main camera shows the point.</summary>
+	protected static Vector2 ScreenPoint(Vector3 world)
+	{
+		Camera cam = Camera.main;
+		Vector3 d = world - cam.transform.position;
+		float half = cam.orthographic ? cam.orthographicSize : (float)Math.Tan(cam.fieldOfView * Math.PI / 360) * d.z;
+		return new Vector2((d.x / (half * cam.aspect) + 1) / 2 * Screen.width, (d.y / half + 1) / 2 * Screen.height);
+	}
+
+	protected static void Tap(Vector2 at)
+	{
+		Player.Press(at.x, at.y);
+		Player.Frame(Frame);
+		Player.Release();
+		Player.Frame(Frame);
+	}
+
+	protected static void Tap(GameObject g)
+	{
+		Tap(ScreenPoint(g.transform.position));
+	}
+}

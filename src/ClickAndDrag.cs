@@ -37,6 +37,7 @@ public class ClickAndDrag : MonoBehaviour {
 	} 
 	
 	public void Update () {
+		CalcRotate();
 		
 		if ( Input.touchCount == 0 )
             return;

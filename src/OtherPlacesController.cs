@@ -24,6 +24,21 @@ public class OtherPlacesController : MonoBehaviour {
 	
 	private bool isDragable;
 	
+	// A press on empty space starts a swipe; while it is held the page may turn, and the release ends it.
+	void Update(){
+		bool began = web ? Input.GetMouseButtonDown(0) : Input.touchCount > 0 && Input.touches[0].phase == TouchPhase.Began;
+		if(web ? Input.GetMouseButtonUp(0) : Input.touchCount > 0 && Input.touches[0].phase == TouchPhase.Ended) isDragable = false;
+		if(isPlaying) return;
+		if(began){
+			startPosition = movedPosition = Input.mousePosition;
+			hitCheck(true);
+		}else if(isDragable){
+			movedPosition = Input.mousePosition;
+			hitCheck(false);
+			move();
+		}
+	}
+	
 	private void move(){
 		
 		// A horizontal drag longer than deltaTouch turns the page: leftward calls ButtonCall(4)

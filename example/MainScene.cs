@@ -126,7 +126,7 @@ public static class MainScene
 	{
 		int[] chapters = { 1, 2, 5, 10 };
 		for (int i = 0; i < chapters.Length; i++)
-			Tappable("chapter " + chapters[i], page, (i - 1.5f) * 1.2f, 0, 10, 1, 1).AddComponent<ContentControl>().ID = chapters[i];
+			Tappable("chapter " + chapters[i], page, (i - 1.5f) * 0.6f, 0, 10, 0.5f, 0.5f).AddComponent<ContentControl>().ID = chapters[i];
 		Make("myFrame", page, 0, 0, 10.5f, "frame");
 		Make("frameLast", page, 0, 0, 10.5f, "frame last");
 	}

@@ -136,6 +136,7 @@ public class GUI_MainMenu : MonoBehaviour {
 		if(textStarted && !LevelLoader.GetComponent<AudioSource>().isPlaying)
 		{
 			textStarted=false;
+			isAudioPlaying = false;
 			StopButton.active=false;
 			PlayButton.active=true;
 		}

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -17,15 +18,21 @@ public abstract class Book : IDisposable
 
 	protected Book()
 	{
-		Player.Clear();
-		foreach (Type t in typeof(LevelLoader).Assembly.GetTypes())
-		{
-			if (t.ContainsGenericParameters) continue;
-			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-			t.TypeInitializer?.Invoke(null, null);
-		}
+		Relaunch();
 		File.Delete("PlayerPrefs.txt");
+	}
+
+	/// <summary>The scripts' statics as they are at launch.</summary>
+	static readonly (FieldInfo field, object value)[] launch = typeof(LevelLoader).Assembly.GetTypes()
+		.Where(t => !t.ContainsGenericParameters)
+		.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+		.Where(f => !f.IsLiteral && !f.IsInitOnly).Select(f => (f, f.GetValue(null))).ToArray();
+
+	/// <summary>An empty scene and the scripts' statics as at launch; saved settings stay.</summary>
+	protected static void Relaunch()
+	{
+		Player.Clear();
+		foreach (var (field, value) in launch) field.SetValue(null, value);
 	}
 
 	public void Dispose()
@@ -85,6 +92,40 @@ public abstract class Book : IDisposable
 
 	protected static void Tap(GameObject g)
 	{
-		Tap(ScreenPoint(g.transform.position));
+		Tap(MainScene.ScreenPoint(g));
+	}
+
+	protected static void Tap(string name)
+	{
+		Tap(GameObject.Find(name));
+	}
+
+	/// <summary>Press, move there over five frames, release.</summary>
+	protected static void Drag(Vector2 from, Vector2 to)
+	{
+		Player.Press(from.x, from.y);
+		Player.Frame(Frame);
+		for (int i = 1; i <= 5; i++)
+		{
+			Player.Move(from.x + (to.x - from.x) * i / 5, from.y + (to.y - from.y) * i / 5);
+			Player.Frame(Frame);
+		}
+		Player.Release();
+		Player.Frame(Frame);
+	}
+
+	/// <summary>The main scene, started on the given page, after the splash.</summary>
+	protected static LevelLoader Open(int page = 0)
+	{
+		MainScene.Build();
+		LevelLoader loader = GameObject.Find("LevelLoader").GetComponent<LevelLoader>();
+		loader.StartupLevelID = page;
+		Run(8.5f);
+		return loader;
+	}
+
+	protected static bool Shown(string name)
+	{
+		return GameObject.Find(name) != null;
 	}
 }

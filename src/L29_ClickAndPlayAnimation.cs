@@ -87,6 +87,8 @@ public class L29_ClickAndPlayAnimation : Privibex.ClickEventMobile {
 	public void Update () {
 		base.Update();
 		
+		// Only a one-shot object stays locked once it has played.
+		if (!PlayOnce) isPlaying = false;
 		//mark as playing in main behavoir - base class
 		if (anm[0].isPlaying) {
 			isPlaying = true;

@@ -384,4 +384,20 @@ public class AnimateTest : Book
 		Tap(pram);
 		Assert.True(roll.isPlaying);
 	}
+
+	[Fact]
+	public void ReversibleL29PlaysBackwardAtTheNextTap()
+	{
+		MainCamera();
+		GameObject g = Box("hatch", 0, 0);
+		var script = g.AddComponent<L29_ClickAndPlayAnimation>();
+		script.anm = new[] { Animated(g, "hatch") };
+		script.HasReverse = script.PlayOnce = true;
+		Player.Frame(Frame);
+		Tap(g);
+		Run(1.1f);
+		Tap(g);
+		Assert.True(script.anm[0].isPlaying);
+		Assert.Equal(-1, script.anm[0]["hatch"].speed);
+	}
 }

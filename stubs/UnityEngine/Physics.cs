@@ -182,12 +182,30 @@ namespace UnityEngine
 					body.touching = null;
 					continue;
 				}
+				// It comes to rest against the collider, so the next step stays in contact rather than meeting it anew.
+				Vector3 at = body.transform.position;
+				body.transform.position = at + (next - at) * Reach(own != null ? own.Min(at) : at, own != null ? own.Max(at) : at, next - at, met);
 				body.velocity = Vector3.zero;
 				if (met == body.touching) continue;
 				body.touching = met;
 				Player.Send(body.gameObject, "OnCollisionEnter");
 				Player.Send(met.gameObject, "OnCollisionEnter");
 			}
+		}
+
+		/// <summary>The part of the move (0..1) after which the box from min to max first touches c.</summary>
+		static float Reach(Vector3 min, Vector3 max, Vector3 move, Collider c)
+		{
+			Vector3 cmin = c.Min(c.transform.position), cmax = c.Max(c.transform.position);
+			float[] lo = { min.x, min.y, min.z }, hi = { max.x, max.y, max.z }, d = { move.x, move.y, move.z };
+			float[] clo = { cmin.x, cmin.y, cmin.z }, chi = { cmax.x, cmax.y, cmax.z };
+			float part = 0;
+			for (int i = 0; i < 3; i++)
+			{
+				if (d[i] > 0) part = Math.Max(part, (clo[i] - hi[i]) / d[i]);
+				else if (d[i] < 0) part = Math.Max(part, (chi[i] - lo[i]) / d[i]);
+			}
+			return Math.Min(part, 1);
 		}
 
 		static bool Overlap(Vector3 min, Vector3 max, Collider c)

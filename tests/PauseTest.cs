@@ -1,0 +1,128 @@
+using UnityEngine;
+using Xunit;
+
+public class PauseTest : Book
+{
+	static float Speed(Animation a)
+	{
+		return a[a.clip.name].speed;
+	}
+
+	[Fact]
+	public void TapResumesThenPausesTheLoopAndItsSound()
+	{
+		MainCamera();
+		GameObject mill = Box("mill", 0, 0);
+		Animation turn = Animated(mill, "turn");
+		AudioSource creak = Sound(mill, "creak", 9);
+		var s = mill.AddComponent<ClickAnimateSwitch>();
+		s.animations = new[] { turn };
+		s.HasAudio = true;
+		Run(0.5f);
+		Assert.Equal(0, Speed(turn));
+
+		Tap(mill);
+		Run(2);
+		Assert.True(turn.isPlaying);
+		Assert.Equal(1, Speed(turn));
+		Assert.True(creak.isPlaying);
+
+		Tap(mill);
+		Assert.Equal(0, Speed(turn));
+		Assert.False(creak.isPlaying);
+	}
+
+	[Fact]
+	public void AllSwitchesShareOnePauseState()
+	{
+		MainCamera();
+		GameObject mill = Box("mill", -2, 0), train = Box("train", 2, 0);
+		Animation turn = Animated(mill, "turn"), ride = Animated(train, "ride");
+		mill.AddComponent<ClickAnimateSwitch>().animations = new[] { turn };
+		train.AddComponent<L14_ClickOnTrain>().animations = new[] { ride };
+		Run(0.1f);
+		Tap(mill);
+		Tap(train);
+		Assert.Equal(1, Speed(turn));
+		Assert.Equal(0, Speed(ride));
+
+		Tap(train);
+		Assert.Equal(1, Speed(ride));
+	}
+
+	[Fact]
+	public void BadmintonStartsPausedAndEachTapOnTheShuttleToggles()
+	{
+		MainCamera();
+		GameObject shuttle = Box("shuttle", 0, 0);
+		shuttle.AddComponent<Bakminton>();
+		var players = new GameObject("players");
+		Animation swing = Animated(players, "swing");
+		AudioSource hits = Sound(players, "hits", 9);
+		players.AddComponent<BakmintonManager>().valanAnim = new[] { swing };
+		hits.Play(); // on awake in the scene
+		Run(0.1f);
+		Assert.Equal(0, Speed(swing));
+		Assert.False(hits.isPlaying);
+
+		Tap(shuttle);
+		Assert.Equal(1, Speed(swing));
+		Assert.True(hits.isPlaying);
+
+		Tap(shuttle);
+		Assert.Equal(0, Speed(swing));
+		Assert.False(hits.isPlaying);
+	}
+
+	[Fact]
+	public void MoonSwitchPlaysTheMoonBackAfterItsClip()
+	{
+		MainCamera();
+		GameObject sky = Box("sky", 0, 0), moon = new GameObject("moon");
+		Animation rise = Animated(moon, "rise", 1);
+		var stars = new ParticleEmitter[3];
+		for (int i = 0; i < 3; i++) stars[i] = new GameObject("stars").AddComponent<ParticleEmitter>();
+		var s = sky.AddComponent<L27_ClickSwitchOnOff>();
+		s.moon = moon;
+		s.p1 = stars[0];
+		s.p2 = stars[1];
+		s.p3 = stars[2];
+		Run(0.1f);
+		Assert.False(stars[0].emit);
+
+		Tap(sky);
+		Assert.True(stars[2].emit);
+		Run(1);
+		Assert.False(rise.isPlaying);
+
+		Tap(sky);
+		Assert.False(stars[1].emit);
+		Assert.Equal(-1, Speed(rise));
+		Run(0.5f);
+		Assert.True(rise.isPlaying);
+
+		Run(0.6f);
+		Tap(sky);
+		Assert.True(stars[0].emit);
+		Assert.Equal(1, Speed(rise));
+	}
+
+	[Fact]
+	public void DragonMovesForItsStartTimeAtLoadAndAfterATap()
+	{
+		MainCamera();
+		GameObject dragon = Box("dragon", 0, 0);
+		Animation fly = Animated(dragon, "fly");
+		dragon.AddComponent<L18_DragonClick>().anm = new[] { fly };
+		Run(0.9f);
+		Assert.Equal(1, Speed(fly));
+		Run(0.2f);
+		Assert.Equal(0, Speed(fly));
+
+		Tap(dragon);
+		Run(0.9f);
+		Assert.Equal(1, Speed(fly));
+		Run(0.2f);
+		Assert.Equal(0, Speed(fly));
+	}
+}

@@ -11,7 +11,8 @@ public class L19_ClickAndPlayAudioSwitch : ClickEventMobile
     public override void Click(GameObject myGO)
     {
         // Plays the current clip, and when it ends swaps to the other one, so taps alternate: the
-        // first clip, then craneUP, then craneDOWN.
+        // first clip, then craneUP, then craneDOWN; taps wait until the clip has ended.
+        isPlaying = true;
         StartCoroutine(
             AudioExtensions.PlayAudio(
                 GetComponent<AudioSource>(),

@@ -26,7 +26,7 @@ public class SoundTest : Book
 	}
 
 	[Fact]
-	public void CraneTapsAlternateUpAndDownAfterItsFirstSound()
+	public void CraneTapsAlternateUpAndDownAfterItsFirstSoundIgnoringTapsWhileItPlays()
 	{
 		MainCamera();
 		GameObject crane = Box("crane", 0, 0);
@@ -40,7 +40,9 @@ public class SoundTest : Book
 		{
 			Tap(crane);
 			if (source.isPlaying) heard.Add(source.clip.name);
-			Run(1.1f);
+			Run(0.3f);
+			Tap(crane);
+			Run(0.8f);
 		}
 		Assert.Equal(new[] { "start", "up", "down", "up" }, heard);
 	}

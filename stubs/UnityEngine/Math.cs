@@ -38,8 +38,6 @@ namespace UnityEngine
 			double cos = Math.Clamp((from.x * to.x + from.y * to.y) / lengths, -1, 1);
 			return (float)(Math.Acos(cos) * 180 / Math.PI);
 		}
-
-		public override string ToString() { return "(" + x + ", " + y + ")"; }
 	}
 
 	public struct Vector3
@@ -79,8 +77,6 @@ namespace UnityEngine
 				return length > 1e-5f ? this / length : zero;
 			}
 		}
-
-		public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
 	}
 
 	public struct Quaternion

@@ -177,8 +177,13 @@ public static class MainScene
 	public static Vector2 ScreenPoint(GameObject g)
 	{
 		var click = g.GetComponent<ClickEventMobile>();
-		Camera cam = click != null && click.isGUI ? GetGUICamera.GUICam : Camera.main;
-		Vector3 d = g.transform.position - cam.transform.position;
+		return ScreenPoint(click != null && click.isGUI ? GetGUICamera.GUICam : Camera.main, g.transform.position);
+	}
+
+	/// <summary>Where the camera shows the point.</summary>
+	public static Vector2 ScreenPoint(Camera cam, Vector3 world)
+	{
+		Vector3 d = world - cam.transform.position;
 		float half = cam.orthographic ? cam.orthographicSize : (float)System.Math.Tan(cam.fieldOfView * System.Math.PI / 360) * d.z;
 		return new Vector2((d.x / (half * cam.aspect) + 1) / 2 * Screen.width, (d.y / half + 1) / 2 * Screen.height);
 	}

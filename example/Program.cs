@@ -47,7 +47,7 @@ public static class Program
 	}
 
 	/// <summary>Press, move there over a few frames, release.</summary>
-	static void Drag(Vector2 from, Vector2 to)
+	public static void Drag(Vector2 from, Vector2 to)
 	{
 		Player.Press(from.x, from.y);
 		Player.Frame(Frame);

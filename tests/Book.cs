@@ -76,18 +76,12 @@ public abstract class Book : IDisposable
 	/// <summary>Where the main camera shows the point.</summary>
 	protected static Vector2 ScreenPoint(Vector3 world)
 	{
-		Camera cam = Camera.main;
-		Vector3 d = world - cam.transform.position;
-		float half = cam.orthographic ? cam.orthographicSize : (float)Math.Tan(cam.fieldOfView * Math.PI / 360) * d.z;
-		return new Vector2((d.x / (half * cam.aspect) + 1) / 2 * Screen.width, (d.y / half + 1) / 2 * Screen.height);
+		return MainScene.ScreenPoint(Camera.main, world);
 	}
 
 	protected static void Tap(Vector2 at)
 	{
-		Player.Press(at.x, at.y);
-		Player.Frame(Frame);
-		Player.Release();
-		Player.Frame(Frame);
+		Program.Drag(at, at);
 	}
 
 	protected static void Tap(GameObject g)
@@ -98,20 +92,6 @@ public abstract class Book : IDisposable
 	protected static void Tap(string name)
 	{
 		Tap(GameObject.Find(name));
-	}
-
-	/// <summary>Press, move there over five frames, release.</summary>
-	protected static void Drag(Vector2 from, Vector2 to)
-	{
-		Player.Press(from.x, from.y);
-		Player.Frame(Frame);
-		for (int i = 1; i <= 5; i++)
-		{
-			Player.Move(from.x + (to.x - from.x) * i / 5, from.y + (to.y - from.y) * i / 5);
-			Player.Frame(Frame);
-		}
-		Player.Release();
-		Player.Frame(Frame);
 	}
 
 	/// <summary>The main scene, started on the given page, after the splash.</summary>

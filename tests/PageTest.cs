@@ -8,10 +8,10 @@ public class PageTest : Book
 	public void SwipeOverEmptySpaceTurnsThePageAndATapLeavesAFadingSparkle()
 	{
 		Open(2);
-		Drag(new Vector2(700, 400), new Vector2(500, 400));
+		Program.Drag(new Vector2(700, 400), new Vector2(500, 400));
 		Run(1.2f);
 		Assert.Equal(3, LevelLoader.CurrentLevelID);
-		Drag(new Vector2(500, 400), new Vector2(700, 400));
+		Program.Drag(new Vector2(500, 400), new Vector2(700, 400));
 		Run(1.2f);
 		Assert.Equal(2, LevelLoader.CurrentLevelID);
 		Tap(new Vector2(300, 200));
@@ -25,17 +25,17 @@ public class PageTest : Book
 	public void SwipeNeedsEmptySpaceUnderThePressAndTheButtonShown()
 	{
 		LevelLoader loader = Open();
-		Drag(new Vector2(700, 700), new Vector2(500, 700));
+		Program.Drag(new Vector2(700, 700), new Vector2(500, 700));
 		Run(1.2f);
 		Assert.Equal(0, LevelLoader.CurrentLevelID);
 		loader.Load(38);
 		loader.GUIController.GetComponent<GUI_MainMenu>().checkButtons();
 		Player.Frame(Frame);
 		Vector2 chapter = MainScene.ScreenPoint(GameObject.Find("chapter 1"));
-		Drag(chapter, chapter - new Vector2(200, 0));
+		Program.Drag(chapter, chapter - new Vector2(200, 0));
 		Run(1.2f);
 		Assert.Equal(38, LevelLoader.CurrentLevelID);
-		Drag(new Vector2(700, 700), new Vector2(500, 700));
+		Program.Drag(new Vector2(700, 700), new Vector2(500, 700));
 		Run(1.2f);
 		Assert.Equal(39, LevelLoader.CurrentLevelID);
 	}

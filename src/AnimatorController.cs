@@ -47,9 +47,7 @@ public class AnimatorController : ClickEventMobile
     //Bad scripting #2
     public override void Click(GameObject myGO)
     {
-        // Both flags must be set for the "state2" parameter; either one alone falls back to
-        // "state1".
-        if (Game2Anim && Game2)
+        if (Game2Anim || Game2)
             ator.SetBool("state2", true);
         else
         {

@@ -58,8 +58,7 @@ public class L10_InitForeignSound : MonoBehaviour
             }
         }
 
-        // PlayOnStart plays whatever clip the AudioSource already has, not ac1.
         if (PlayOnStart)
-            GetComponent<AudioSource>().Play();
+            Play();
 	}	
 }

@@ -225,23 +225,25 @@ public class AnimateTest : Book
 	}
 
 	[Fact]
-	public void AnimatorTapSetsState2OnlyForGame2AndDrivesTheOtherObject()
+	public void AnimatorTapSetsState2ForEitherGame2FlagAndDrivesTheOtherObject()
 	{
 		MainCamera();
-		GameObject plain = Box("plain", -2, 0), game2 = Box("game2", 2, 0);
-		Animator own = plain.AddComponent<Animator>(), actor = new GameObject("actor").AddComponent<Animator>();
-		plain.AddComponent<AnimatorController>().Game2Anim = true;
+		GameObject plain = Box("plain", -3, 0), scaled = Box("scaled", 0, 0), game2 = Box("game2", 3, 0);
+		Animator own = plain.AddComponent<Animator>(), big = scaled.AddComponent<Animator>(), actor = new GameObject("actor").AddComponent<Animator>();
+		plain.AddComponent<AnimatorController>();
+		scaled.AddComponent<AnimatorController>().Game2Anim = true;
 		var script = game2.AddComponent<AnimatorController>();
-		script.Game2Anim = script.Game2 = true;
+		script.Game2 = true;
 		script.go = actor.gameObject;
 		Player.Frame(Frame);
 
 		Tap(plain);
+		Tap(scaled);
 		Tap(game2);
 		Assert.True(own.GetBool("state1"));
 		Assert.False(own.GetBool("state2"));
-		Assert.True(actor.GetBool("state2"));
-		Assert.False(actor.GetBool("state1"));
+		Assert.True(big.GetBool("state2") && actor.GetBool("state2"));
+		Assert.False(big.GetBool("state1") || actor.GetBool("state1"));
 	}
 
 	[Fact]

@@ -122,4 +122,20 @@ public class SoundTest : Book
 		Assert.Equal("own", voices[1].clip.name);
 		Assert.True(voices[0].isPlaying && voices[1].isPlaying);
 	}
+
+	[Fact]
+	public void TwoClipForeignSoundStartsWithTheLanguagesFirstClipThenAlternates()
+	{
+		LevelLoader.LanguageString = "ru";
+		AudioSource voice = Sound(new GameObject("v"), "own");
+		var s = voice.gameObject.AddComponent<L10_InitForeignSound>();
+		s.SoundRU = Player.MakeAudioClip("ru", 1);
+		s.SoundRU2 = Player.MakeAudioClip("ru2", 1);
+		s.PlayOnStart = true;
+		Run(0.1f);
+		Assert.Equal("ru", voice.clip.name);
+		Assert.True(voice.isPlaying);
+		s.Play();
+		Assert.Equal("ru2", voice.clip.name);
+	}
 }

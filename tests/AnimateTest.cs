@@ -402,4 +402,45 @@ public class AnimateTest : Book
 		Assert.True(script.anm[0].isPlaying);
 		Assert.Equal(-1, script.anm[0]["hatch"].speed);
 	}
+
+	[Fact]
+	public void LampSwapsItsPropsAndSparksOnlyWhileItsFirstAnimationPlays()
+	{
+		MainCamera();
+		var s = Box("lamp", 0, 0).AddComponent<L17_ClickAndPlayAnimation>();
+		s.anm = new[] { Animated(s.gameObject, "swing") };
+		ParticleEmitter sparks = Emitter("sparks");
+		s.parts = sparks.gameObject;
+		s.propOn = new GameObject("on");
+		s.propOff = new GameObject("off");
+		s.PlayOnce = true;
+		Player.Frame(Frame);
+		Assert.False(s.propOn.active);
+
+		Tap(s.gameObject);
+		Assert.True(s.anm[0].isPlaying && sparks.emit && s.propOn.active);
+		Assert.False(s.propOff.active);
+		Run(1.1f);
+		Assert.True(s.propOff.active);
+		Assert.False(sparks.emit || s.propOn.active);
+		Tap(s.gameObject);
+		Assert.False(s.anm[0].isPlaying);
+	}
+
+	[Fact]
+	public void StairsPlayEverythingAtTheFirstTapThenOnlyTheBoy()
+	{
+		MainCamera();
+		var stairs = Tappable<L5_ClickOnStairs>("stairs", 0, out Animation steps);
+		Animation boy = Animated(new GameObject("boy"), "climb");
+		stairs.anm = new[] { steps, boy };
+		Player.Frame(Frame);
+
+		Tap(stairs.gameObject);
+		Assert.True(steps.isPlaying && boy.isPlaying);
+		Run(1.1f);
+		Tap(stairs.gameObject);
+		Assert.True(boy.isPlaying);
+		Assert.False(steps.isPlaying);
+	}
 }

@@ -137,6 +137,31 @@ public class BookTest : Book
 	}
 
 	[Fact]
+	public void TappedIntroKeepsTheCoverAndItsCharactersUntappableForItsAnimationsLength()
+	{
+		Open();
+		GameObject cover = Box("intro cover", 0, 0.5f, 11);
+		cover.AddComponent<CoverClickScript>();
+		var intro = cover.AddComponent<NG_Cover>();
+		intro.anm = Animated(cover, "intro", 1);
+		intro.Crock = Box("crock", 2, 0);
+		intro.Zay = Box("zay", -2, 0);
+		intro.Crock.AddComponent<ClickAndPlayAnimation>().anm = new Animation[0];
+		intro.Zay.AddComponent<ClickAndPlayAnimation>().anm = new Animation[0];
+		Run(3);
+		Assert.False(intro.Zay.GetComponent<ClickAndPlayAnimation>().enabled);
+		Tap(cover);
+		Run(0.5f);
+		Assert.Equal(0, LevelLoader.CurrentLevelID);
+		Assert.False(intro.Crock.GetComponent<ClickAndPlayAnimation>().enabled);
+		Run(0.6f);
+		Assert.True(intro.Crock.GetComponent<ClickAndPlayAnimation>().enabled);
+		Tap(cover);
+		Run(1.2f);
+		Assert.Equal(1, LevelLoader.CurrentLevelID);
+	}
+
+	[Fact]
 	public void NextLocksTheMenuWhileThePageTurnsThenShowsTheButtons()
 	{
 		Open(1);

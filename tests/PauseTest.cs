@@ -125,4 +125,56 @@ public class PauseTest : Book
 		Run(0.2f);
 		Assert.Equal(0, Speed(fly));
 	}
+
+	[Fact]
+	public void TrainWhistlesOffAndBringsItsFrontCarsForwardOnlyMidLoop()
+	{
+		MainCamera();
+		GameObject train = Box("train", 0, 0);
+		Animation ride = Animated(train, "ride");
+		AudioSource chug = Sound(train, "chug", 9), whistle = Sound(new GameObject("whistle"), "toot");
+		Renderer car = new GameObject("car").AddComponent<Renderer>(), cab = new GameObject("cab").AddComponent<Renderer>();
+		var s = train.AddComponent<L2_ClickOnTrain>();
+		s.animations = new[] { ride };
+		s.front_objects = new[] { car.gameObject, cab.gameObject };
+		s.wistleSound = whistle.gameObject;
+		Run(0.5f);
+		Assert.Equal(0, Speed(ride));
+		Assert.Equal(3006, cab.material.renderQueue);
+
+		Tap(train);
+		Assert.True(whistle.isPlaying && chug.isPlaying);
+		Run(0.3f);
+		Assert.Equal(3000, car.material.renderQueue);
+		Assert.Equal(3001, cab.material.renderQueue);
+		Run(0.4f);
+		Assert.Equal(3006, cab.material.renderQueue);
+
+		Tap(train);
+		Assert.Equal(0, Speed(ride));
+		Assert.False(chug.isPlaying);
+	}
+
+	[Fact]
+	public void PausedLoopRunsToItsEndAndATapLoopsItAgainWithItsSound()
+	{
+		MainCamera();
+		GameObject wheel = Box("wheel", 0, 0);
+		Animation spin = Animated(wheel, "spin");
+		AudioSource hum = Sound(wheel, "hum", 9);
+		wheel.AddComponent<L18_ClickAnimateSwitch>().animations = new[] { spin };
+		Run(0.5f);
+		Assert.True(spin.isPlaying);
+		Run(0.6f);
+		Assert.False(spin.isPlaying);
+
+		Tap(wheel);
+		Run(2);
+		Assert.True(spin.isPlaying && hum.isPlaying);
+
+		Tap(wheel);
+		Assert.False(hum.isPlaying);
+		Run(1.1f);
+		Assert.False(spin.isPlaying);
+	}
 }

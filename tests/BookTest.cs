@@ -192,6 +192,7 @@ public class BookTest : Book
 		loader.Load(0);
 		loader.PrevPage();
 		Run(1.2f);
+		loader.Load(-1);
 		Assert.Equal("mom_0(Clone)", loader.CurrentPrefabList.Single().name);
 	}
 

@@ -113,18 +113,28 @@ public class BookTest : Book
 		Assert.False(Shown("cover"));
 	}
 
-	[Fact]
-	public void IntroKeepsTheCoverAndItsCharactersUntappableUntilItsAnimationIsOver()
+	/// <summary>The main scene with a cover over it, its one-second intro and two tappable characters.</summary>
+	static GameObject IntroCover(out Animation anm, out GameObject crock, out GameObject zay)
 	{
 		Open();
 		GameObject cover = Box("intro cover", 0, 0.5f, 11);
 		cover.AddComponent<CoverClickScript>();
+		anm = Animated(cover, "intro", 1);
+		crock = Box("crock", 2, 0);
+		zay = Box("zay", -2, 0);
+		crock.AddComponent<ClickAndPlayAnimation>().anm = new Animation[0];
+		zay.AddComponent<ClickAndPlayAnimation>().anm = new Animation[0];
+		return cover;
+	}
+
+	[Fact]
+	public void IntroKeepsTheCoverAndItsCharactersUntappableUntilItsAnimationIsOver()
+	{
+		GameObject cover = IntroCover(out Animation anm, out GameObject crock, out GameObject zay);
 		var intro = cover.AddComponent<AnimateCoverAutomaticaly>();
-		intro.anm = Animated(cover, "intro", 1);
-		intro.Crock = Box("crock", 2, 0);
-		intro.Zay = Box("zay", -2, 0);
-		intro.Crock.AddComponent<ClickAndPlayAnimation>().anm = new Animation[0];
-		intro.Zay.AddComponent<ClickAndPlayAnimation>().anm = new Animation[0];
+		intro.anm = anm;
+		intro.Crock = crock;
+		intro.Zay = zay;
 		Run(2.5f);
 		Tap(cover);
 		Assert.False(intro.Crock.GetComponent<ClickAndPlayAnimation>().enabled);
@@ -139,15 +149,11 @@ public class BookTest : Book
 	[Fact]
 	public void TappedIntroKeepsTheCoverAndItsCharactersUntappableForItsAnimationsLength()
 	{
-		Open();
-		GameObject cover = Box("intro cover", 0, 0.5f, 11);
-		cover.AddComponent<CoverClickScript>();
+		GameObject cover = IntroCover(out Animation anm, out GameObject crock, out GameObject zay);
 		var intro = cover.AddComponent<NG_Cover>();
-		intro.anm = Animated(cover, "intro", 1);
-		intro.Crock = Box("crock", 2, 0);
-		intro.Zay = Box("zay", -2, 0);
-		intro.Crock.AddComponent<ClickAndPlayAnimation>().anm = new Animation[0];
-		intro.Zay.AddComponent<ClickAndPlayAnimation>().anm = new Animation[0];
+		intro.anm = anm;
+		intro.Crock = crock;
+		intro.Zay = zay;
 		Run(3);
 		Assert.False(intro.Zay.GetComponent<ClickAndPlayAnimation>().enabled);
 		Tap(cover);

@@ -6,8 +6,7 @@ public class CloudGroupController : MonoBehaviour {
 	public float dir = 1f;
 	public bool isRandom = true;
 	void Start () {
-		// Starts at 1, so the first child is never set.
-		for (int i=1; i<transform.childCount; i++) {
+		for (int i=0; i<transform.childCount; i++) {
 			Transform child = transform.GetChild(i);
 			CloudController cc = child.GetComponent<CloudController>();
 			cc.dir = dir;

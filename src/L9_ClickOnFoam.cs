@@ -25,9 +25,8 @@ public class L9_ClickOnFoam : Privibex.ClickEventMobile {
 		while (rm.color.a < 1) {
 			fade();
 			yield return null;
-			// Released after the first frame of the fade, not at its end.
-			isPlaying = false;
 		}
+		isPlaying = false;
 	}
 	
 	void fade() {

@@ -9,12 +9,11 @@ public class PlaySoundInRandomTime : MonoBehaviour {
 	int counter = 0;
 	
 	/// <summary>
-	/// The coroutine runs to its first yield inside PlayAudio, so the first sound is the
-	/// AudioSource's own clip, then aca[0].
+	/// The clips play in turn from aca[0], wrapping to the first.
 	/// </summary>
 	void Start () {
-		PlayAudio();
 		GetComponent<AudioSource>().clip = aca[0];
+		PlayAudio();
 	}
 	//start coroutine
 	void PlayAudio(){

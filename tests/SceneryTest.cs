@@ -13,16 +13,16 @@ public class SceneryTest : Book
 	}
 
 	[Fact]
-	public void CloudsDriftTheGroupsWayPastTheFirstAndWrapAtTheLimit()
+	public void CloudsDriftTheGroupsWayAndWrapAtTheLimit()
 	{
 		var group = new GameObject("clouds").AddComponent<CloudGroupController>();
 		group.dir = -1;
 		group.isRandom = false;
-		CloudController first = Cloud(group.transform, 1.999f), second = Cloud(group.transform, -1.999f);
+		CloudController first = Cloud(group.transform, -1.999f), second = Cloud(group.transform, -1.999f);
 		first.hasRandomMotion = false;
 		Player.Frame(Frame);
 		Player.Frame(Frame);
-		Assert.InRange(first.transform.localPosition.x, -2, -1.99f);
+		Assert.InRange(first.transform.localPosition.x, 1.99f, 2);
 		Assert.InRange(second.transform.localPosition.x, 1.99f, 2);
 	}
 

@@ -70,12 +70,12 @@ public class SoundTest : Book
 	}
 
 	[Fact]
-	public void TimerPlaysTheNextClipInTurnAfterEachWait()
+	public void TimerPlaysTheClipsInTurnFromTheFirstAfterEachWait()
 	{
 		var brook = new GameObject("brook");
-		AudioSource source = Sound(brook, "a", 0.5f);
+		AudioSource source = Sound(brook, "own", 0.5f);
 		var s = brook.AddComponent<PlaySoundInRandomTime>();
-		s.aca = new[] { source.clip, Player.MakeAudioClip("b", 0.5f) };
+		s.aca = new[] { Player.MakeAudioClip("a", 0.5f), Player.MakeAudioClip("b", 0.5f) };
 		s.minDelta = s.maxDelta = 1;
 		var heard = new List<string>();
 		for (int i = 0; i < 3; i++)

@@ -106,7 +106,7 @@ public class SwitchTest : Book
 	}
 
 	[Fact]
-	public void FoamVanishesOnATapAndFadesBackInOverASecond()
+	public void FoamVanishesOnATapAndFadesBackInOverASecondIgnoringTapsMeanwhile()
 	{
 		MainCamera();
 		GameObject foam = Box("foam", 0, 0);
@@ -117,8 +117,9 @@ public class SwitchTest : Book
 		Tap(foam);
 		Assert.True(look.material.color.a < 0.1f);
 		Run(0.5f);
-		Assert.InRange(look.material.color.a, 0.4f, 0.7f);
-		Run(0.5f);
+		Tap(foam);
+		Assert.InRange(look.material.color.a, 0.5f, 0.8f);
+		Run(0.4f);
 		Assert.True(look.material.color.a >= 1);
 	}
 }

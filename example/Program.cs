@@ -23,7 +23,9 @@ public static class Program
 			string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			if (w.Length == 0) continue;
 			if (w[0] == "quit") break;
-			if (!Run(w)) Console.WriteLine("unknown command: " + line);
+			bool done;
+			try { done = Run(w); } catch (FormatException) { done = false; }
+			if (!done) Console.WriteLine("unknown command: " + line);
 			else Show(line);
 		}
 	}
@@ -34,9 +36,9 @@ public static class Program
 	{
 		if (w[0] == "wait" && w.Length == 2)
 			for (int i = (int)Math.Round(Number(w[1]) / Frame); i > 0 && !Player.Quitting; i--) Player.Frame(Frame);
-		else if (w[0] == "tap" && w.Length == 2)
+		else if (w[0] == "tap" && (w.Length == 2 || GameObject.Find(string.Join(" ", w.Skip(1))) != null))
 		{
-			GameObject g = GameObject.Find(w[1]);
+			GameObject g = GameObject.Find(string.Join(" ", w.Skip(1)));
 			if (g == null) Console.WriteLine("no object " + w[1]);
 			else Drag(MainScene.ScreenPoint(g), MainScene.ScreenPoint(g));
 		}

@@ -34,12 +34,13 @@ public static class Program
 
 	static bool Run(string[] w)
 	{
+		string name = string.Join(" ", w.Skip(1));
 		if (w[0] == "wait" && w.Length == 2)
 			for (int i = (int)Math.Round(Number(w[1]) / Frame); i > 0 && !Player.Quitting; i--) Player.Frame(Frame);
-		else if (w[0] == "tap" && (w.Length == 2 || GameObject.Find(string.Join(" ", w.Skip(1))) != null))
+		else if (w[0] == "tap" && (w.Length == 2 || GameObject.Find(name) != null))
 		{
-			GameObject g = GameObject.Find(string.Join(" ", w.Skip(1)));
-			if (g == null) Console.WriteLine("no object " + w[1]);
+			GameObject g = GameObject.Find(name);
+			if (g == null) Console.WriteLine("no object " + name);
 			else Drag(MainScene.ScreenPoint(g), MainScene.ScreenPoint(g));
 		}
 		else if (w[0] == "tap" && w.Length == 3) Drag(new Vector2(Number(w[1]), Number(w[2])), new Vector2(Number(w[1]), Number(w[2])));

@@ -51,14 +51,17 @@ public static class AudioExtensions {
 
 	/// <summary>
 	/// Each clip's time_delay counts from when the previous clip started, then waits for the source
-	/// to be free; the callback runs after the last clip ends.
+	/// to be free; the callback runs after the last clip ends, or at once when there is none.
 	/// </summary>
 	public static IEnumerator PlayMultiple(this AudioSource source, MultiligualAudioClip[] clips
 		, System.Action call_back = null) 
 	{
 		int len = clips.Length;
-		if (len == 0)
+		if (len == 0) {
+			if (call_back != null)
+				call_back();
 			yield break;
+		}
 		
 		for (int i = 0; i < len; i++) {
 			yield return new WaitForSeconds(clips[i].time_delay);

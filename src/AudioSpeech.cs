@@ -24,6 +24,7 @@ class AudioSpeech : MonoBehaviour {
 
 		foreach(MultiligualAudioClip clip in clips) {
 			clip.set_language(current_language);
+			clip.set_source(_source);
 		}
 		
 		if (PlayOnStart) {
@@ -66,14 +67,16 @@ class AudioSpeech : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The external callback is cleared after running, so each Play gets at most one call.
+	/// The external callback is cleared before running, so each Play gets at most one call and a
+	/// Play made from it keeps its own.
 	/// </summary>
 	private void _call_back() {
 		_is_playing = false;
-		if (_external_callback != null) {
-			_external_callback();
-		}
+		Action call_back = _external_callback;
 		_external_callback = null;
+		if (call_back != null) {
+			call_back();
+		}
 	}
 
 	private void _init_scene_language() {

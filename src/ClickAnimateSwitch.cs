@@ -3,10 +3,9 @@ using UnityEngine;
 public class ClickAnimateSwitch : Privibex.ClickEventMobile {
 
 	/// <summary>
-	/// Static, so the play/pause state is shared by every ClickAnimateSwitch, and one switch's
-	/// click decides what the next click on another does.
+	/// Each switch keeps its own play/pause state.
 	/// </summary>
-	private static float animation_state = 1;
+	private float animation_state = 1;
 	private int[] temp_queues;
 
 	public bool HasAudio;

@@ -8,10 +8,9 @@ public class L18_ClickAnimateSwitch : ClickEventMobile
     public Animation[] animations;
 
     /// <summary>
-    /// Static, so all instances share one paused or playing state and a click on one flips it for
-    /// all.
+    /// Each switch keeps its own paused or playing state.
     /// </summary>
-    static float animation_state = 1;
+    float animation_state = 1;
 
     void Start()
     {

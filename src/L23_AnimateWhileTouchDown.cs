@@ -32,6 +32,10 @@ public class L23_AnimateWhileTouchDown : Privibex.ClickEventMobile {
 			GetComponent<Animation>().CrossFade("move");
 			isPlaying = true;
 			StartCoroutine("stop");
+		} else {
+			GetComponent<AudioSource>().Stop();
+			collect=false;
+			tmpGO = null;
 		}
 	}
 	

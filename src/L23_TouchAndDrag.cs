@@ -173,10 +173,10 @@ public class L23_TouchAndDrag : Privibex.ClickEventMobile {
 		if (current_pos == tmpPosition)
 			return;
 		
-		// ScreenToWorldPoint reads z as distance from the camera; the transform's z is passed for
-		// it.
-		Vector3 tmp_v=tmpPosition.toVec3(CustomTransform.position.z);
-		Vector3 cur_v=current_pos.toVec3(CustomTransform.position.z);
+		// ScreenToWorldPoint reads z as distance from the camera, so the transform's depth in front
+		// of it is passed.
+		Vector3 tmp_v=tmpPosition.toVec3(CustomTransform.position.z-myCamera.transform.position.z);
+		Vector3 cur_v=current_pos.toVec3(CustomTransform.position.z-myCamera.transform.position.z);
 		
 
 		Vector3 scr_tmp_v=myCamera.ScreenToWorldPoint(tmp_v);

@@ -23,9 +23,9 @@ public class L2_ClickOnTrain : Privibex.ClickEventMobile {
     public GameObject wistleSound;
 	
 	/// <summary>
-	/// Static, so all trains share one state: 0 is paused, 1 is running.
+	/// Each train keeps its own state: 0 is paused, 1 is running.
 	/// </summary>
-	private static float animation_state = 1f;
+	private float animation_state = 1f;
 	
 	void Start ()
 	{

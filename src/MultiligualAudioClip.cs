@@ -53,6 +53,10 @@ public class MultiligualAudioClip {
 		current_clip = clips[index].clip;
 	}
 
+	public void set_source(AudioSource source) {
+		_source = source;
+	}
+
 	public void set_delay(float delay) {
 		// Negative delays are ignored.
 		if(delay>=0) {

@@ -48,6 +48,11 @@ public class PageLister : MonoBehaviour {
 		SCam.GetComponent<Camera>().targetTexture = rt;
 	}
 	
+	void OnDestroy () {
+		// Created with new, so it has to be destroyed by hand.
+		Destroy(rt);
+	}
+	
 	Texture2D ssh;
 	bool TurnRight;
 	public void TurnPage(bool right)

@@ -121,10 +121,10 @@ public class TouchAndDrag : ClickEventMobile
 		// notified.
 		if(current_pos == tmpPosition)return;
 		
-		// Both points use the object's z as screen depth, so the world delta follows the camera's
-		// projection at that depth.
-		Vector3 previous_vec3 = VectorExtensions.toVec3(tmpPosition,gameObject.transform.position.z);
-		Vector3 current_vec3 = VectorExtensions.toVec3(current_pos,gameObject.transform.position.z);
+		// Both points use the object's depth in front of the camera, so the world delta follows the
+		// camera's projection at that depth.
+		Vector3 previous_vec3 = VectorExtensions.toVec3(tmpPosition,gameObject.transform.position.z-myCamera.transform.position.z);
+		Vector3 current_vec3 = VectorExtensions.toVec3(current_pos,gameObject.transform.position.z-myCamera.transform.position.z);
 		Vector3 previousPos = myCamera.ScreenToWorldPoint(previous_vec3);
 		Vector3 newPos = myCamera.ScreenToWorldPoint(current_vec3);
 		Vector3 deltaPos = newPos - previousPos;

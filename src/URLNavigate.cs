@@ -8,8 +8,10 @@ public class URLNavigate : Privibex.ClickEventMobile
 	public static bool isIpad = false;
 	
 	public override void Click (GameObject myGO) {
-		// The Android link is opened on every platform.
-		Application.OpenURL(androidURL);
+		if (Application.platform == RuntimePlatform.IPhonePlayer)
+			Application.OpenURL(isIpad ? ipadURL : iphoneURL);
+		else
+			Application.OpenURL(androidURL);
 	}
 	
 	void Update () {

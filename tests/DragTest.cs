@@ -48,13 +48,13 @@ public class DragTest : Touching
 	[Fact]
 	public void DraggingMovesTheItemAndHoldsItsBodyTillReleaseThenItFalls()
 	{
-		MainCamera();
-		Box("floor", 0, -1);
-		GameObject item = Box("item", 0, 0);
+		MainCamera().transform.position = new Vector3(0, 0, -10);
+		Box("floor", 0, -1, 0);
+		GameObject item = Box("item", 0, 0, 0);
 		item.AddComponent<Rigidbody>();
 		item.AddComponent<TouchAndDrag>();
 		Run(0.5f);
-		Drag(new Vector3(0, 0, 10), new Vector3(0.3f, 0.6f, 10));
+		Drag(new Vector3(0, 0, 0), new Vector3(0.3f, 0.6f, 0));
 		Run(1);
 		At(0.3f, 0.6f, item);
 		Lift();
@@ -122,14 +122,14 @@ public class DragTest : Touching
 	[Fact]
 	public void DraggingAHandleMovesItsTargetAtAFixedHeight()
 	{
-		MainCamera();
+		MainCamera().transform.position = new Vector3(0, 0, -10);
 		var lamp = new GameObject("lamp");
-		lamp.transform.position = new Vector3(0.5f, 0.2f, 10);
-		var handle = Box("handle", 0, 0).AddComponent<L23_TouchAndDrag>();
+		lamp.transform.position = new Vector3(0.5f, 0.2f, 0);
+		var handle = Box("handle", 0, 0, 0).AddComponent<L23_TouchAndDrag>();
 		handle.CustomTransform = lamp.transform;
 		handle.UseYCoordForHeight = true;
 		Player.Frame(Frame);
-		Drag(new Vector3(0, 0, 10), new Vector3(0.3f, 0.5f, 10));
+		Drag(new Vector3(0, 0, 0), new Vector3(0.3f, 0.5f, 0));
 		Lift();
 		At(0.8f, 0.2f, lamp);
 		At(0, 0, handle.gameObject);

@@ -11,7 +11,9 @@ public class LinksTest : Book
 	{
 		MainCamera();
 		GameObject store = Box("store", -2, 0), studio = Box("studio", 0, 0), exit = Box("exit", 2, 0);
-		store.AddComponent<URLNavigate>().androidURL = "market://book";
+		var link = store.AddComponent<URLNavigate>();
+		link.androidURL = "market://book";
+		link.iphoneURL = "itms://book";
 		studio.AddComponent<CyclopesClick>();
 		exit.AddComponent<TerminateApp>();
 		Player.Frame(Frame);
@@ -21,6 +23,10 @@ public class LinksTest : Book
 		Assert.False(Player.Quitting);
 		Tap(exit);
 		Assert.True(Player.Quitting);
+
+		Player.Platform = RuntimePlatform.IPhonePlayer;
+		Tap(store);
+		Assert.Equal("itms://book", Player.OpenedURLs.Last());
 	}
 
 	[Fact]

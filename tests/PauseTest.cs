@@ -33,7 +33,7 @@ public class PauseTest : Book
 	}
 
 	[Fact]
-	public void AllSwitchesShareOnePauseState()
+	public void EachSwitchKeepsItsOwnPauseState()
 	{
 		MainCamera();
 		GameObject mill = Box("mill", -2, 0), train = Box("train", 2, 0);
@@ -44,10 +44,11 @@ public class PauseTest : Book
 		Tap(mill);
 		Tap(train);
 		Assert.Equal(1, Speed(turn));
-		Assert.Equal(0, Speed(ride));
+		Assert.Equal(1, Speed(ride));
 
 		Tap(train);
-		Assert.Equal(1, Speed(ride));
+		Assert.Equal(0, Speed(ride));
+		Assert.Equal(1, Speed(turn));
 	}
 
 	[Fact]
@@ -153,6 +154,19 @@ public class PauseTest : Book
 		Tap(train);
 		Assert.Equal(0, Speed(ride));
 		Assert.False(chug.isPlaying);
+
+		GameObject other = Box("other train", 2, 0);
+		Animation roll = Animated(other, "roll");
+		Sound(other, "rumble");
+		var t = other.AddComponent<L2_ClickOnTrain>();
+		t.animations = new[] { roll };
+		t.front_objects = new GameObject[0];
+		t.wistleSound = whistle.gameObject;
+		Run(0.1f);
+		Tap(train);
+		Tap(other);
+		Assert.Equal(1, Speed(ride));
+		Assert.Equal(1, Speed(roll));
 	}
 
 	[Fact]
@@ -172,9 +186,17 @@ public class PauseTest : Book
 		Run(2);
 		Assert.True(spin.isPlaying && hum.isPlaying);
 
+		GameObject gear = Box("gear", 2, 0);
+		Animation turn = Animated(gear, "turn");
+		AudioSource click = Sound(gear, "click", 9);
+		var s = gear.AddComponent<L18_ClickAnimateSwitch>();
+		s.animations = new[] { turn };
+		s.StartAnimated = true;
+		Run(0.1f);
 		Tap(wheel);
-		Assert.False(hum.isPlaying);
+		Tap(gear);
+		Assert.False(hum.isPlaying || click.isPlaying);
 		Run(1.1f);
-		Assert.False(spin.isPlaying);
+		Assert.False(spin.isPlaying || turn.isPlaying);
 	}
 }

@@ -68,6 +68,21 @@ public class SpeechTest : Book
 	}
 
 	[Fact]
+	public void APlayFromTheCallbackCallsBackItsOwnCallerAndAClipPlaysOnTheSpeechSource()
+	{
+		LevelLoader.LanguageString = "en";
+		AudioSource source = Speech("first", 1);
+		var speech = source.GetComponent<AudioSpeech>();
+		int calls = 0;
+		Run(0.1f);
+		speech.Play(() => speech.Play(() => calls++));
+		Run(2.5f);
+		Assert.Equal(1, calls);
+		speech.clips[0].play();
+		Assert.True(source.isPlaying);
+	}
+
+	[Fact]
 	public void MomWaitsForHerAnimationAndARunningSpeechIsNotRestarted()
 	{
 		Page(3);

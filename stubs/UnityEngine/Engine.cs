@@ -69,13 +69,13 @@ namespace UnityEngine
 		public static int height { get { return 768; } }
 	}
 
-	public enum RuntimePlatform { OSXEditor, WindowsEditor, Android }
+	public enum RuntimePlatform { OSXEditor, WindowsEditor, Android, IPhonePlayer }
 
 	public static class Application
 	{
 		/// <summary>A player, not the editor.</summary>
 		public static bool isEditor { get { return false; } }
-		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
+		public static RuntimePlatform platform { get { return Player.Platform; } }
 
 		public static void OpenURL(string url)
 		{

@@ -23,6 +23,8 @@ namespace UnityEngine
 
 		/// <summary>Set by Application.Quit.</summary>
 		public static bool Quitting { get; internal set; }
+		/// <summary>What Application.platform reports: an Android player unless set.</summary>
+		public static RuntimePlatform Platform = RuntimePlatform.Android;
 		/// <summary>Addresses given to Application.OpenURL.</summary>
 		public static readonly List<string> OpenedURLs = new List<string>();
 		/// <summary>What GUI.DrawTexture drew in the last frame, with GUI.color's alpha.</summary>
@@ -113,6 +115,7 @@ namespace UnityEngine
 			Drawn.Clear();
 			Errors.Clear();
 			Quitting = false;
+			Platform = RuntimePlatform.Android;
 			frame = 0;
 			now = 0;
 			Time.deltaTime = 0;

@@ -120,10 +120,12 @@ public class L10_animation : MonoBehaviour {
     {
         _is_playing = false;
 
-        if (_external_callback != null)
-            _external_callback();
-        // Cleared after the call so one PlayAll callback fires only once.
+        // Cleared before the call so one PlayAll callback fires only once and a PlayAll made from
+        // it keeps its own.
+        Action call_back = _external_callback;
         _external_callback = null;
+        if (call_back != null)
+            call_back();
     }
 
     IEnumerator _hide_face(DelayedAnimation animation)

@@ -70,16 +70,16 @@ public class SpeechTest : Book
 	[Fact]
 	public void APlayFromTheCallbackCallsBackItsOwnCallerAndAClipPlaysOnTheSpeechSource()
 	{
-		LevelLoader.LanguageString = "en";
-		AudioSource source = Speech("first", 1);
-		var speech = source.GetComponent<AudioSpeech>();
+		Page(1);
+		var speech = first.GetComponent<AudioSpeech>();
+		var handler = GameObject.Find("handler").GetComponent<L10_animation>();
 		int calls = 0;
-		Run(0.1f);
 		speech.Play(() => speech.Play(() => calls++));
+		handler.PlayAll(() => handler.PlayAll(() => calls++));
 		Run(2.5f);
-		Assert.Equal(1, calls);
+		Assert.Equal(2, calls);
 		speech.clips[0].play();
-		Assert.True(source.isPlaying);
+		Assert.True(first.isPlaying);
 	}
 
 	[Fact]

@@ -24,7 +24,7 @@ namespace UnityEngine
 		/// <summary>Set by Application.Quit.</summary>
 		public static bool Quitting { get; internal set; }
 		/// <summary>What Application.platform reports: an Android player unless set.</summary>
-		public static RuntimePlatform Platform = RuntimePlatform.Android;
+		public static RuntimePlatform Platform { get; set; } = RuntimePlatform.Android;
 		/// <summary>Addresses given to Application.OpenURL.</summary>
 		public static readonly List<string> OpenedURLs = new List<string>();
 		/// <summary>What GUI.DrawTexture drew in the last frame, with GUI.color's alpha.</summary>

@@ -19,7 +19,7 @@ public class OtherPlacesController : MonoBehaviour {
 	/// </summary>
 	public void OtherPlaces(Vector3 myVec3){
 		Vector3 currentMoveVec = Camera.main.ScreenToWorldPoint(new Vector3(myVec3.x, myVec3.y, 3f));
-		GameObject newOtherParts = Instantiate(OtherParts, currentMoveVec, Quaternion.identity) as GameObject;
+		Instantiate(OtherParts, currentMoveVec, Quaternion.identity);
 	}
 	
 	private bool isDragable;

@@ -108,7 +108,7 @@ public class PageLister : MonoBehaviour {
 		
 		
 		
-		float dTime = (float)0.4f;
+		float dTime = 0.4f;
 		yield return new WaitForSeconds(dTime);
 		
 		

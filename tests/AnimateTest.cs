@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J10: a tap plays an object's animations, each script by its own rule.</summary>
+/// <summary>A tap plays an object's animations, each script by its own rule.</summary>
 public class AnimateTest : Book
 {
 	/// <summary>A box with a one-second animation as the script's anm.</summary>

@@ -67,7 +67,7 @@ public class GUI_MainMenu : MonoBehaviour {
 		else if(id==2)
 		{
 			// Saves the current page before loading the colouring page.
-			ContentControl.currentLevel = LevelLoader.GetComponent<LevelLoader>().LevelIndexList[LevelLoader.CurrentLevelID];
+			ContentControl.currentLevel = LevelLoader.LevelIndexList[LevelLoader.CurrentLevelID];
 			LevelLoader.Load(38);
 			checkButtons();
 		}

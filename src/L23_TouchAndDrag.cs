@@ -116,7 +116,7 @@ public class L23_TouchAndDrag : Privibex.ClickEventMobile {
 			}
 		}
 		else
-		tmpPosition=current_pos=(Vector2)Input.mousePosition;
+		tmpPosition=current_pos=Input.mousePosition;
 	}	
 	
 	public void Start ()
@@ -147,7 +147,7 @@ public class L23_TouchAndDrag : Privibex.ClickEventMobile {
 		if (!isMouseDown) {
 				if(!IsTouchpad)
 		{
-			tmpPosition=current_pos=(Vector2)Input.mousePosition;
+			tmpPosition=current_pos=Input.mousePosition;
 		}
 		else
 		{
@@ -160,7 +160,7 @@ public class L23_TouchAndDrag : Privibex.ClickEventMobile {
 		}
 		if(!IsTouchpad)
 		{
-			current_pos=(Vector2)Input.mousePosition;
+			current_pos=Input.mousePosition;
 		}
 		else
 		{
@@ -194,7 +194,7 @@ public class L23_TouchAndDrag : Privibex.ClickEventMobile {
 			
 			Ray tmpRay=new Ray();
 			// ScreenPointToRay uses only x and y, so the 1000 is not used for the ray.
-			Vector3 ray_v = (Application.isEditor) ?vec2_to3((Vector2)Input.mousePosition,1000):vec2_to3(Input.touches[0].position,1000);		
+			Vector3 ray_v = (Application.isEditor) ?vec2_to3(Input.mousePosition,1000):vec2_to3(Input.touches[0].position,1000);		
 		
 			tmpRay=myCamera.ScreenPointToRay(ray_v);
 			

@@ -61,7 +61,7 @@ public class L9_ClickOnFoamPref : Privibex.ClickEventMobile {
 		if (!IsMouseDown) return; 
 
 		if (!IsTouchpad) {
-			current_pos = (Vector2)Input.mousePosition;
+			current_pos = Input.mousePosition;
 		} else {
 			if(Input.touchCount > 0) {
 				current_pos = Input.touches[0].position;

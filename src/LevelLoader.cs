@@ -82,13 +82,13 @@ public class LevelLoader : MonoBehaviour {
 		
 		//set camera orthographic mode
 		if(changedCam){
-			(Camera.main.GetComponent<Camera>()).orthographic =  true;
-			(Camera.main.GetComponent<Camera>()).orthographicSize = 1f;
+			Camera.main.orthographic =  true;
+			Camera.main.orthographicSize = 1f;
 			PageTurnCamera.orthographic = true;
 			PageTurnCamera.orthographicSize = 1f;
 		}else{//set camera perspective mode
-			(Camera.main.GetComponent<Camera>()).orthographic =  false;
-			(Camera.main.GetComponent<Camera>()).fieldOfView = 30;
+			Camera.main.orthographic =  false;
+			Camera.main.fieldOfView = 30;
 			PageTurnCamera.orthographic = false;
 			PageTurnCamera.fieldOfView = 30;
 		}

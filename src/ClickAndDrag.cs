@@ -57,7 +57,7 @@ public class ClickAndDrag : MonoBehaviour {
         			tmpPos = touch.position;
         			Audio.GetComponent<AudioSource>().Play();
         			targetPos = touch.position;
-        			globalNewPos = touch.position;;
+        			globalNewPos = touch.position;
         		
         		}
         		

@@ -192,11 +192,10 @@ public class L23_TouchAndDrag : Privibex.ClickEventMobile {
 		if(HasMaskSurface)
 		{
 			
-			Ray tmpRay=new Ray();
 			// ScreenPointToRay uses only x and y, so the 1000 is not used for the ray.
 			Vector3 ray_v = (Application.isEditor) ?vec2_to3(Input.mousePosition,1000):vec2_to3(Input.touches[0].position,1000);		
 		
-			tmpRay=myCamera.ScreenPointToRay(ray_v);
+			Ray tmpRay=myCamera.ScreenPointToRay(ray_v);
 			
 			RaycastHit tmp;
 			// The hit must be MaskSurface itself within 100 units on lMask; otherwise this frame

@@ -14,10 +14,8 @@ public class L5_ClickOnStairs : ClickAndPlayAnimation {
 		} 
 		else {
 
-			Animation a = anm[1];
-
 			if (isPlaying) return;
-			a.Play();
+			anm[1].Play();
 		}
 	}
 }

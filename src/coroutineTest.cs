@@ -29,7 +29,7 @@ public class coroutineTest : MonoBehaviour {
 	{
 		int counter=0;
 		int step_count = 10;
-		string _msg = msg + " " +counter;
+		string _msg;
 		// Counter runs 0 to 10 inclusive, so there are 11 steps.
 		while(counter <= step_count)
 		{

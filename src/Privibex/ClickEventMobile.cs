@@ -65,7 +65,7 @@ namespace Privibex {
 			
 			else ray = Camera.main.ScreenPointToRay(pos);
 			//if only for objects with Clickable layer
-			 LayerMask mask = new LayerMask();
+			 LayerMask mask;
 			// Filtered objects are hit only on the Clickable layer; all others test every layer.
 			if (isFiltered) mask = 1<< LayerMask.NameToLayer("Clickable");
 			else mask = ~0;
@@ -95,7 +95,7 @@ namespace Privibex {
 		
 			RaycastHit hit;
 			//if only for objects with Clickable layer
-			 LayerMask mask = new LayerMask();
+			 LayerMask mask;
 			if (isFiltered) mask = 1<< LayerMask.NameToLayer("Clickable");
 			else mask = ~0;
 

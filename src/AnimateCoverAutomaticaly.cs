@@ -16,10 +16,10 @@ public class AnimateCoverAutomaticaly : MonoBehaviour
         Crock.GetComponent<ClickAndPlayAnimation>().enabled = false;
         Zay.GetComponent<ClickAndPlayAnimation>().enabled = false;
         GetComponent<CoverClickScript>().enabled = false;
-        StartCoroutine("s");
+        StartCoroutine("PlayIntro");
     }
 
-    IEnumerator s()
+    IEnumerator PlayIntro()
     {
         yield return new WaitForSeconds(2);
         anm.Play();

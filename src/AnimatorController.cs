@@ -26,7 +26,7 @@ public class AnimatorController : ClickEventMobile
     /// <summary>
     /// Animator taken from "go" or, if it is not set, from this game object.
     /// </summary>
-    private Animator ator;
+    private Animator animator;
     private bool state;
     /// <summary>
     /// Easiest way to tell, that this is game 2, if you don't want to set the Game2Scale
@@ -39,19 +39,19 @@ public class AnimatorController : ClickEventMobile
         // The Animator is looked up once here, so setting "go" after Start has no effect on which
         // Animator Click drives.
         if (go != null)
-            ator = go.GetComponent<Animator>();
+            animator = go.GetComponent<Animator>();
         else
-            ator = GetComponent<Animator>();
+            animator = GetComponent<Animator>();
     }
 
     //Bad scripting #2
     public override void Click(GameObject myGO)
     {
         if (Game2Anim || Game2)
-            ator.SetBool("state2", true);
+            animator.SetBool("state2", true);
         else
         {
-            ator.SetBool("state1", true);
+            animator.SetBool("state1", true);
         }
     }
 

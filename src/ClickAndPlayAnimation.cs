@@ -154,9 +154,9 @@ public class ClickAndPlayAnimation : Privibex.ClickEventMobile {
 		if (!PlayOnce) 
 			return;
 		
-		var _sg = GetComponent<_SignCarrier>();
-		if (_sg != null)
-			Destroy(_sg);
+		var carrier = GetComponent<_SignCarrier>();
+		if (carrier != null)
+			Destroy(carrier);
 
 		_has_carrier = false;
 	}

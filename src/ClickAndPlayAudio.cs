@@ -5,18 +5,18 @@ public class ClickAndPlayAudio : Privibex.ClickEventMobile {
 	public GameObject customAudioObject;
 	public AudioClip[] audioClips;
 	
-	AudioSource ac;
+	AudioSource source;
 
 	void Start () {
 
 		
 		if (customAudioObject) {
-			ac = customAudioObject.GetComponent<AudioSource>();
+			source = customAudioObject.GetComponent<AudioSource>();
 		}
 		
 		else {
 			//custom clip in this class
-			ac = GetComponent<AudioSource>();
+			source = GetComponent<AudioSource>();
 		}
 		
 	}
@@ -27,12 +27,12 @@ public class ClickAndPlayAudio : Privibex.ClickEventMobile {
 		// A random clip is picked only when playing on this object's own source.
 		if (audioClips.Length > 0 && !customAudioObject) {
 			print("A");
-			ac.clip = audioClips[Random.Range(0, audioClips.Length)];
+			source.clip = audioClips[Random.Range(0, audioClips.Length)];
 		}
 
 		
 		// Clicks stay blocked until the clip ends and the callback clears isPlaying.
-		StartCoroutine(AudioExtensions.PlayAudio(ac, ac.clip, delegate(){
+		StartCoroutine(AudioExtensions.PlayAudio(source, source.clip, delegate(){
 			isPlaying=false;
 		}));
 

@@ -78,10 +78,10 @@ public class L9_ClickOnFoamPref : Privibex.ClickEventMobile {
 		Vector3 pos0 = tmpPosition.toVec3(tmpGO.transform.position.z);
 		Vector3 pos1 = current_pos.toVec3(tmpGO.transform.position.z);
 
-		Vector3 delta0 = myCamera.ScreenToWorldPoint(pos0);
-		Vector3 delta1 = myCamera.ScreenToWorldPoint(pos1);
+		Vector3 world0 = myCamera.ScreenToWorldPoint(pos0);
+		Vector3 world1 = myCamera.ScreenToWorldPoint(pos1);
 
-		Vector3 delta = delta1 - delta0;
+		Vector3 delta = world1 - world0;
 		
 		move(delta);
 		

@@ -11,7 +11,7 @@ public class OtherPlacesController : MonoBehaviour {
 	public float deltaTouch = 5f;
 	public float minY = 1f;
 	
-	private int sw;
+	private int missCount;
 	
 	/// <summary>
 	/// ScreenToWorldPoint takes z as distance from the camera, so OtherParts appears 3 units in
@@ -72,8 +72,8 @@ public class OtherPlacesController : MonoBehaviour {
 			}
 
 			// Outside lister mode only every tenth miss spawns OtherParts.
-			sw++;
-			if(sw%10 == 0){
+			missCount++;
+			if(missCount%10 == 0){
 				OtherPlaces(Input.mousePosition);
 			}
 		}

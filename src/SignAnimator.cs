@@ -3,7 +3,7 @@ using UnityEngine;
 public class SignAnimator : MonoBehaviour {
 	private Material mt;
 	float Alpha;
-	float alpha;
+	float phase;
 	// Use this for initialization
 	void Start () {
 		// Each object gets its own material copy, starting fully transparent.
@@ -15,9 +15,9 @@ public class SignAnimator : MonoBehaviour {
 	void Update () {
 		if(SignController.draw)
 		{
-			alpha +=Time.deltaTime*SignController.Speed;
+			phase +=Time.deltaTime*SignController.Speed;
 			// Maps the sine to 0..1, so the alpha pulses up and down.
-			Alpha = (1+Mathf.Sin(alpha))/2.0f;	
+			Alpha = (1+Mathf.Sin(phase))/2.0f;	
 			mt.color = new Color(mt.color.r,mt.color.g,mt.color.b,Alpha);
 		}
 		else

@@ -1,15 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-public class GetGUICamera : MonoBehaviour {
-	public static Camera GUICam;
-    
-	// Use this for initialization
-	void Start () {
-		GUICam = GetComponent<Camera>();
-	}
-}
-
 /// <summary>
 /// Turns a page by rendering the scene into a texture that is shown on an animated page mesh.
 /// </summary>

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The main scene's jobs, on the start's layout: boot, first page, language, cover, page turn, narration.</summary>
+/// <summary>What a reader does in the main scene, on the start's layout: boot, first page, language, cover, page turn, narration.</summary>
 public class BookTest : Book
 {
 	static string Buttons()
